@@ -18,7 +18,7 @@ public class GuardTests
         Input.Held.Clear();
         Input.Held.UnionWith(new[] { KeyCode.A, KeyCode.Escape, KeyCode.Mouse0 });
         Input.HeldBefore.Clear();
-        Input.HeldBefore.Add(KeyCode.Space);
+        Input.HeldBefore.UnionWith(new[] { KeyCode.Space, KeyCode.Mouse0 + 1 });
         Input.Pointer = new Vector3(5f, 6f, 0f);
         Input.Scroll.y = 1f;
         Input.Axes["Horizontal"] = 1f;
@@ -56,7 +56,7 @@ public class GuardTests
         GameInputGuard.AllowKey = k => true;
         Assert.False(Input.GetMouseButton(0));
         Assert.False(Input.GetMouseButtonDown(0));
-        Assert.False(Input.GetMouseButtonUp(0));
+        Assert.False(Input.GetMouseButtonUp(1));
         Assert.Equal(new Vector3(-10000f, -10000f, 0f), Input.mousePosition);
         Assert.Equal(Vector2.zero, Input.mouseScrollDelta);
         Assert.Equal(0f, Input.GetAxis("Horizontal"));
